@@ -24,5 +24,16 @@ public sealed class Session {
 		return text;
 	}
 
+	// From the title, with these stages cleared, starts the stage: the click's second frame is the loading screen's first.
+	public static Session AtStage(int stage, int cleard) {
+		var first = new Session();
+		PlayerPrefs.SetInt("Cleard", cleard);
+		PlayerPrefs.SetInt("Selected", stage);
+		var session = new Session(first.Prefs);
+		session.Do("click 300 1200");
+		return session;
+	}
+
 	public static Vector3 Where(string name) => GameObject.Find(name).transform.position;
+	public static T Get<T>(string name) where T : Component => (T)GameObject.Find(name).GetComponent(typeof(T));
 }
