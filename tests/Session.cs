@@ -30,8 +30,16 @@ public sealed class Session {
 		PlayerPrefs.SetInt("Cleard", cleard);
 		PlayerPrefs.SetInt("Selected", stage);
 		var session = new Session(first.Prefs);
-		session.Do("click 300 1200");
+		Game.Command("click 300 1200");
 		return session;
+	}
+
+	public static void InOrder(string text, params string[] parts) {
+		int at = 0;
+		foreach (var part in parts) {
+			at = text.IndexOf(part, at);
+			Assert.True(at >= 0, part + " missing or out of order in:\n" + text);
+		}
 	}
 
 	public static Vector3 Where(string name) => GameObject.Find(name).transform.position;
