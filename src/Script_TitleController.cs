@@ -203,9 +203,8 @@ public class Script_TitleController : UnityEngine.MonoBehaviour {
 			}
 		}
 		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.25f - 100 * btnSize / 2, UnityEngine.Screen.height * 0.9f, 100 * btnSize, 130 * btnSize), new UnityEngine.GUIContent("<", StartTexture))) {
-			// The angle is rounded before the divide by 90, so this snaps to degrees times 90, not
-			// to the nearest quarter turn.
-			float prevAngle = UnityEngine.Mathf.Round(StageIndicater.transform.eulerAngles.z + 0.11111111f) * 90f;
+			// Snaps to the nearest quarter turn.
+			float prevAngle = UnityEngine.Mathf.Round(StageIndicater.transform.eulerAngles.z / 90f + 0.11111111f) * 90f;
 			UnityEngine.Vector3 prevAngles = StageIndicater.transform.eulerAngles;
 			prevAngles.z = prevAngle;
 			StageIndicater.transform.eulerAngles = prevAngles;
@@ -217,7 +216,7 @@ public class Script_TitleController : UnityEngine.MonoBehaviour {
 			audio.PlayOneShot(StageSelectSound, 1f);
 		}
 		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.75f - 100 * btnSize / 2, UnityEngine.Screen.height * 0.9f, 100 * btnSize, 130 * btnSize), new UnityEngine.GUIContent(">", StartTexture))) {
-			float nextAngle = UnityEngine.Mathf.Round(StageIndicater.transform.eulerAngles.z - 0.11111111f) * 90f;
+			float nextAngle = UnityEngine.Mathf.Round(StageIndicater.transform.eulerAngles.z / 90f - 0.11111111f) * 90f;
 			UnityEngine.Vector3 nextAngles = StageIndicater.transform.eulerAngles;
 			nextAngles.z = nextAngle;
 			StageIndicater.transform.eulerAngles = nextAngles;

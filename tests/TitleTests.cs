@@ -106,4 +106,15 @@ public class TitleTests {
 		for (int i = 0; i < 12; i++) indicater.StagePrev();
 		Assert.Contains("label \"Stage:0\"", s.Do("wait 0.02"));
 	}
+
+	[Fact]
+	public void ArrowButtonAfterAFingerDragKeepsTheCubeOnItsQuarterTurn() {
+		var s = new Session();
+		s.Do("touch 500 600 100 600");
+		Assert.Equal(90f, GameObject.Find("StageIndicater").transform.eulerAngles.z, 2);
+		var shown = s.Do("click 150 1200");
+		Assert.Equal(90f, GameObject.Find("StageIndicater").transform.eulerAngles.z, 2);
+		Assert.Contains("Face2:0", shown);
+		Assert.Contains("StageSelector2 texture: Stage0", shown);
+	}
 }
