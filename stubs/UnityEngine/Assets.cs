@@ -108,18 +108,21 @@ namespace UnityEngine {
 		public bool animatePhysics;
 		public AnimationCullingType cullingType;
 		public WrapMode wrapMode;
-		public bool isPlaying { get; private set; }
+		bool playing;
 
 		// The host's way to give the animation a clip.
 		public void AddClip(string clipName, float length) => states.Add(new AnimationState { name = clipName, length = length });
 
 		public bool Play() {
-			isPlaying = true;
+			playing = true;
 			Engine.Print(name + " animation plays");
 			return true;
 		}
 
-		public void Stop() => isPlaying = false;
+		public void Stop() {
+			if (playing) Engine.Print(name + " animation stops");
+			playing = false;
+		}
 
 		public IEnumerator GetEnumerator() => states.GetEnumerator();
 

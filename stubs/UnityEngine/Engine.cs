@@ -29,8 +29,10 @@ namespace UnityEngine {
 
 		// Forgets everything: scene, assets, input, time and the level to load.
 		public static void Reset() {
-			objects.Clear(); components.Clear(); coroutines.Clear(); doomed.Clear(); lastDrawn.Clear();
-			Resources.assets.Clear(); Physics.touching.Clear(); Input.Reset();
+			ClearScene();
+			lastDrawn.Clear();
+			Resources.assets.Clear();
+			Input.Reset();
 			nextLevel = null; time = fixedDue = 0; frame = 0; Time.timeScale = 1; Time.fixedTime = 0;
 		}
 
@@ -43,11 +45,15 @@ namespace UnityEngine {
 		}
 
 		public static void LoadScene(string name) {
-			foreach (var o in objects) o.inScene = false;
-			objects.Clear(); components.Clear(); coroutines.Clear(); doomed.Clear(); Physics.touching.Clear();
+			ClearScene();
 			Input.ForgetPresses();
 			Print("== scene " + name + " ==");
 			Build(() => BuildScene(name));
+		}
+
+		static void ClearScene() {
+			foreach (var o in objects) o.inScene = false;
+			objects.Clear(); components.Clear(); coroutines.Clear(); doomed.Clear(); Physics.touching.Clear();
 		}
 
 		// One frame of 0.02 s: Start, FixedUpdate and physics, Update, coroutines, OnGUI, then the end of the frame.

@@ -97,11 +97,9 @@ namespace UnityEngine {
 
 	public sealed class GUIContent {
 		public string text;
-		public Texture image;
 
 		public GUIContent(string text, Texture image) {
 			this.text = text;
-			this.image = image;
 		}
 	}
 

@@ -19,7 +19,6 @@ namespace UnityEngine {
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
-		public static Vector3 operator *(float f, Vector3 a) => a * f;
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 
@@ -36,7 +35,7 @@ namespace UnityEngine {
 		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
-	public struct Vector2 : IEquatable<Vector2> {
+	public struct Vector2 {
 		public float x, y;
 
 		public Vector2(float x, float y) {
@@ -47,7 +46,6 @@ namespace UnityEngine {
 		public static Vector2 zero => new Vector2(0, 0);
 		public static bool operator ==(Vector2 a, Vector2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
-		public bool Equals(Vector2 other) => this == other;
 		public override bool Equals(object other) => other is Vector2 v && this == v;
 		public override int GetHashCode() => HashCode.Combine(x, y);
 	}

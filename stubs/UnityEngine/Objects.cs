@@ -79,13 +79,10 @@ namespace UnityEngine {
 		public Animation animation => go.animation;
 		public Component GetComponent(Type type) => go.GetComponent(type);
 		public Component GetComponent(string typeName) => go.GetComponent(typeName);
-		public void SendMessage(string method) => go.SendMessage(method);
-		public void SendMessage(string method, object value) => go.SendMessage(method, value);
 		internal new virtual Component Copy() => (Component)MemberwiseClone();
 	}
 
 	public class Behaviour : Component {
-		public bool enabled = true;
 	}
 
 	// A script: the engine calls its Awake, Start, FixedUpdate, Update, OnGUI and trigger methods by name.

@@ -13,7 +13,7 @@ namespace UnityEngine {
 		public bool useGravity = true;
 		public Vector3 velocity;
 		internal Vector3 force;
-		public Vector3 position { get => transform.position; set => transform.position = value; }
+		public Vector3 position => transform.position;
 		public void AddForce(float x, float y, float z) => force = force + new Vector3(x, y, z);
 		public void MovePosition(Vector3 position) => transform.position = position;
 	}
