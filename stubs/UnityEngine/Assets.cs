@@ -67,12 +67,12 @@ namespace UnityEngine {
 	public sealed class AudioSource : Behaviour {
 		public AudioClip clip;
 		float level = 1;
-		public bool isPlaying { get; private set; }
+		bool playing;
 
 		public float volume {
 			get => level;
 			set {
-				if (isPlaying && value != level) Engine.Print("music volume " + value);
+				if (playing && value != level) Engine.Print("music volume " + value);
 				level = value;
 			}
 		}
@@ -81,13 +81,13 @@ namespace UnityEngine {
 		public void PlayOneShot(AudioClip sound, float volumeScale) => Engine.Print("sound: " + sound?.name);
 
 		public void Play() {
-			isPlaying = true;
+			playing = true;
 			Engine.Print("music: " + clip?.name);
 		}
 
 		public void Stop() {
-			if (isPlaying) Engine.Print("music stops");
-			isPlaying = false;
+			if (playing) Engine.Print("music stops");
+			playing = false;
 		}
 	}
 
