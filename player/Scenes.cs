@@ -71,12 +71,13 @@ public static class Scenes {
 	}
 
 	// One placeholder layout of the parts that StageSetUp reads by name. The ball starts at z 3 and rolls
-	// toward -z over the colour tile, off the floor's edge at z -5 and down into GoalFlag.
+	// toward -z through the colour arch, over the colour tile, off the floor's edge at z -5 and down into GoalFlag.
 	public static void RegisterModels() {
 		for (int n = 0; n <= 20; n++) {
 			var root = Make("Stage" + n, Vector3.zero, null);
 			Part("RIGID_Floor", new Vector3(0, -0.5f, 0), new Vector3(10, 1, 10), root);
 			Part("RIGID_CNGCLR_Tile", new Vector3(0, -0.5f, -3), new Vector3(2, 1, 2), root);
+			Part("CNGCLR_Arch", new Vector3(0, 1, 2), new Vector3(2, 2, 0.5f), root);
 			Add<Animation>(Part("RIGIDMOVE_Block", new Vector3(8, 2, 0), new Vector3(2, 0.5f, 2), root)).AddClip("Slide", 2);
 			var water = Make("Water", new Vector3(8, -3, 0), root);
 			water.transform.localScale = new Vector3(4, 1, 4);

@@ -278,10 +278,11 @@ public class Script_GameControll : MonoBehaviour {
 	
 	void SetCangeColor(Transform child) {
 		child.gameObject.AddComponent("Script_ChangeMaterial_Stage");
-		// The collider set to a trigger here is whichever one the object already has; the
-		// MeshCollider is added after that.
-		child.gameObject.collider.isTrigger = true;
+		// The MeshCollider is added first, so a part with no collider of its own takes it as its
+		// trigger; a part that already has one (RIGID_) makes that one the trigger and keeps the
+		// added MeshCollider solid.
 		child.gameObject.AddComponent(typeof(MeshCollider));
+		child.gameObject.collider.isTrigger = true;
 		
 	}
 	
@@ -442,6 +443,7 @@ public class Script_GameControll : MonoBehaviour {
 		// This if has no braces, so the key check below runs only on Android.
 		if(Application.platform == RuntimePlatform.Android)
 		if(Input.GetKey(KeyCode.Menu) || Input.GetKey(KeyCode.Escape) ||  Input.GetKey(KeyCode.F1)){
+			Time.timeScale =1;
 			Application.LoadLevel("Title");
 			audio.PlayOneShot(touchSound,1.0f);//タッチ音
 			return;
@@ -513,6 +515,7 @@ public class Script_GameControll : MonoBehaviour {
 				//タイトルへ
 				if (GUI.Button(new Rect(Screen.width*0.25f - 250*btnSize/2, Screen.height*0.9f, 250*btnSize, 130*btnSize), new GUIContent("Go to\ntitle" , StartTexture))) {
 					audio.PlayOneShot(touchSound,1.0f);//タッチ音
+					Time.timeScale =1;
 					Application.LoadLevel("Title");
 				}
 				GUI.Label(new Rect(Screen.width*0.5f - 250*btnSize/2, Screen.height*0.75f, 250*btnSize, 200*btnSize), "Touch\nReturn\nto game.");

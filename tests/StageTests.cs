@@ -31,6 +31,7 @@ public class StageTests {
 		Assert.NotNull(Session.Get<Script_RIGIDMOVE>("RIGIDMOVE_Block"));
 		Assert.NotNull(Session.Get<Script_ChangeMaterial_Stage>("RIGID_CNGCLR_Tile"));
 		Assert.True(GameObject.Find("RIGID_CNGCLR_Tile").collider.isTrigger);
+		Assert.True(GameObject.Find("CNGCLR_Arch").collider.isTrigger);
 		var bone = Session.Get<BoxCollider>("RIGIDBONE_Arm");
 		Assert.Equal("(2.00, 1.00, 1.00) (-1.00, 0.00, 0.00)", bone.size + " " + bone.center);
 		var windmill = GameObject.Find("ANIME_ANISPD05_Windmill").animation;
@@ -100,7 +101,9 @@ public class StageTests {
 		Assert.Contains("sound: touch", s.Do("click 360 600", "click 500 1200"));
 		Assert.Equal("(0.00, 1.00, 3.00)", Session.Where("ball").ToString());
 		Assert.Contains("sound: touch\n== scene Title ==", s.Do("click 360 600", "click 100 1200"));
-		Assert.Contains("== scene Title ==", Session.AtStage(1, 0).Do("wait 3", "key Escape", "wait 0.02"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.Contains("== scene Title ==", Session.AtStage(1, 0).Do("wait 3", "click 360 600", "key Escape", "wait 0.02"));
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Theory]
