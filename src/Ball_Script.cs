@@ -87,17 +87,17 @@ public class Ball_Script : MonoBehaviour {
 	/// </summary>
 	public virtual void  MessageDisp ( object  messageText  ){
 		GameObject go = null;
-		go = (GameObject)GameObject.Find("MessageLabel");
+		go = GameObject.Find("MessageLabel");
 		TextMesh tm = null;
-		tm = ((TextMesh)go.GetComponent("TextMesh"));
+		tm = (TextMesh)go.GetComponent("TextMesh");
 		tm.text = (string)messageText;
 	}
 	
 	public virtual void  MessageDispHint ( object  messageText  ){
 		GameObject go = null;
-		go = (GameObject)GameObject.Find("MessageLabelHint");
+		go = GameObject.Find("MessageLabelHint");
 		TextMesh tm = null;
-		tm = ((TextMesh)go.GetComponent("TextMesh"));
+		tm = (TextMesh)go.GetComponent("TextMesh");
 		tm.text = (string)messageText;
 	}
 	

@@ -67,12 +67,12 @@ public class Script_BallControll : MonoBehaviour {
 			rigidbody.AddForce((Input.acceleration.x * ballspeed), 0, (Input.acceleration.y * ballspeed));
 		}
 		// Horizontal speed only; vertical motion does not stretch the arrow.
-		double speed = Mathf.Pow(rigidbody.velocity.x * rigidbody.velocity.x + rigidbody.velocity.z * rigidbody.velocity.z, 0.5f);
+		float speed = Mathf.Pow(rigidbody.velocity.x * rigidbody.velocity.x + rigidbody.velocity.z * rigidbody.velocity.z, 0.5f);
 		Vector3 velo = Vector3.zero;
 		ArrowObj.transform.position = Vector3.SmoothDamp(ArrowObj.transform.position, rigidbody.position, ref velo, 0.03f);
 		Vector3 scale = ArrowObj.transform.localScale;
 		// Arrow length is 30 times the speed, e.g. 0.5 units per second gives scale 30.
-		scale.x = (float)(speed * 30);
+		scale.x = speed * 30;
 		ArrowObj.transform.localScale = scale;
 		// Heading from the xz velocity; a stopped ball gives Atan2(0,0)=0, so 180 degrees.
 		float rad = Mathf.Atan2(rigidbody.velocity.z * -1, rigidbody.velocity.x) * Mathf.Rad2Deg + 180;

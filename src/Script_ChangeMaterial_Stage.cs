@@ -20,13 +20,13 @@ public class Script_ChangeMaterial_Stage : MonoBehaviour {
 	
 	public virtual void  Start (){
 		// The six materials must exist under a Resources/Color folder; a missing one loads null.
-		materials = new Material[0 + 6];
-		materials[0] = ((Material)(((UnityEngine.Object)Resources.Load("Color/Blue", typeof(Material)))));
-		materials[1] = ((Material)(((UnityEngine.Object)Resources.Load("Color/Green", typeof(Material)))));
-		materials[2] = ((Material)(((UnityEngine.Object)Resources.Load("Color/Pink", typeof(Material)))));
-		materials[3] = ((Material)(((UnityEngine.Object)Resources.Load("Color/Red", typeof(Material)))));
-		materials[4] = ((Material)(((UnityEngine.Object)Resources.Load("Color/Sky", typeof(Material)))));
-		materials[5] = ((Material)(((UnityEngine.Object)Resources.Load("Color/Yellow", typeof(Material)))));
+		materials = new Material[6];
+		materials[0] = (Material)Resources.Load("Color/Blue", typeof(Material));
+		materials[1] = (Material)Resources.Load("Color/Green", typeof(Material));
+		materials[2] = (Material)Resources.Load("Color/Pink", typeof(Material));
+		materials[3] = (Material)Resources.Load("Color/Red", typeof(Material));
+		materials[4] = (Material)Resources.Load("Color/Sky", typeof(Material));
+		materials[5] = (Material)Resources.Load("Color/Yellow", typeof(Material));
 		renderer.material = materials[index];		
 	}
 	

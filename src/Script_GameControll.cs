@@ -206,7 +206,6 @@ public class Script_GameControll : MonoBehaviour {
 		child.gameObject.AddComponent(typeof(MeshCollider));
 		child.gameObject.renderer.castShadows = false;
 		child.gameObject.renderer.receiveShadows = false;
-		MeshCollider rigidMesh = child.gameObject.GetComponent(typeof(MeshCollider)) as MeshCollider;
 		
 	}
 	
@@ -231,9 +230,9 @@ public class Script_GameControll : MonoBehaviour {
 			// The mesh scale axes are rotated into the box: box x comes from scale z, box y from
 			// scale x and box z from scale y, each divided by modelScale. With modelScale 50, a
 			// scale z of 100 gives a box x of 2.
-			float xsize = (float)meshObj.transform.localScale.z / modelScale;
-			float ysize = (float)meshObj.transform.localScale.x / modelScale;
-			float zsize = (float)meshObj.transform.localScale.y / modelScale;
+			float xsize = meshObj.transform.localScale.z / modelScale;
+			float ysize = meshObj.transform.localScale.x / modelScale;
+			float zsize = meshObj.transform.localScale.y / modelScale;
 			Vector3 boxSize = boxColli.size;
 			boxSize.x = xsize;
 			boxSize.y = ysize;
@@ -242,9 +241,8 @@ public class Script_GameControll : MonoBehaviour {
 			boxColli.center = Vector3.zero;
 			// The center is shifted by half the box width toward negative x, so a box x of 2 puts
 			// the center at x = -1 and the box lies on one side of the bone origin.
-			float tempx = (float)boxColli.size.x / 2 * -1;
 			Vector3 boxCenter = boxColli.center;
-			boxCenter.x = tempx;
+			boxCenter.x = boxColli.size.x / 2 * -1;
 			boxColli.center = boxCenter;
 		}
 		
@@ -259,7 +257,7 @@ public class Script_GameControll : MonoBehaviour {
 	}
 	
 	void SetRigidBodyMove(Transform child) {
-		Object.Destroy((Animation)child.GetComponent(typeof(Animation)));
+		Object.Destroy(child.GetComponent(typeof(Animation)));
 		// A RIGIDMOVE_ floor loses its Animation and falls under gravity with a light mass of 1. A
 		// convex MeshCollider is needed here, because a moving non-kinematic Rigidbody cannot use
 		// a concave one.
@@ -317,10 +315,7 @@ public class Script_GameControll : MonoBehaviour {
 			anim.cullingType = AnimationCullingType.BasedOnRenderers;
 		}
 		
-		var aniSec = 0.0f;
-		
 		foreach (AnimationState animState in anim) {
-			aniSec = animState.length;
 			// ANISPD05_ plays every clip at half speed; everything else plays at normal speed.
 			if (obj.name.IndexOf("ANISPD05_") != -1) {
 				animState.speed = 0.5f;
