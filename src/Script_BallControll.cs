@@ -75,9 +75,9 @@ public class Script_BallControll : MonoBehaviour {
 		scale.x = speed * 30;
 		ArrowObj.transform.localScale = scale;
 		// Heading from the xz velocity; a stopped ball gives Atan2(0,0)=0, so 180 degrees.
-		float rad = Mathf.Atan2(rigidbody.velocity.z * -1, rigidbody.velocity.x) * Mathf.Rad2Deg + 180;
+		float heading = Mathf.Atan2(rigidbody.velocity.z * -1, rigidbody.velocity.x) * Mathf.Rad2Deg + 180;
 		Vector3 angles = ArrowObj.transform.eulerAngles;
-		angles.y = rad;
+		angles.y = heading;
 		ArrowObj.transform.eulerAngles = angles;
 	}
 	

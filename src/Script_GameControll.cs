@@ -248,8 +248,8 @@ public class Script_GameControll : MonoBehaviour {
 		
 		var anime = child.GetComponent(typeof(Animation)) as Animation;
 		if (anime != null) {
-			foreach (AnimationState anim in anime) {
-				anim.wrapMode = WrapMode.Loop;
+			foreach (AnimationState animState in anime) {
+				animState.wrapMode = WrapMode.Loop;
 			}
 			
 		}

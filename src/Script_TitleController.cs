@@ -9,9 +9,9 @@ public class Script_TitleController : UnityEngine.MonoBehaviour {
 	private UnityEngine.Material[] TitleMaterials;
 	public UnityEngine.GameObject MainCam;
 	public int flickRange;
-	private UnityEngine.Vector2 tBP;
-	private UnityEngine.Vector2 tMP;
-	private UnityEngine.Vector3 tBR;
+	private UnityEngine.Vector2 touchBeginPos;
+	private UnityEngine.Vector2 touchMovePos;
+	private UnityEngine.Vector3 touchBeginAngles;
 	private int StageSelectorCurrentFace;
 	public UnityEngine.Texture2D StartTexture;
 	public UnityEngine.GUISkin skin;
@@ -80,26 +80,26 @@ public class Script_TitleController : UnityEngine.MonoBehaviour {
 
 	public void Update() {
 		if (UnityEngine.Input.touchCount == 1 && UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began) {
-			tBP = UnityEngine.Input.GetTouch(0).position;
-			tMP = tBP;
+			touchBeginPos = UnityEngine.Input.GetTouch(0).position;
+			touchMovePos = touchBeginPos;
 			// Remember the start point and indicator rotation so the drag and flick can be
 			// measured against them.
-			tBR = StageIndicater.transform.eulerAngles;
+			touchBeginAngles = StageIndicater.transform.eulerAngles;
 		} else if (UnityEngine.Input.GetMouseButtonDown(0)) {
-			tBP = UnityEngine.Input.mousePosition;
-			tMP = tBP;
-			tBR = StageIndicater.transform.eulerAngles;
+			touchBeginPos = UnityEngine.Input.mousePosition;
+			touchMovePos = touchBeginPos;
+			touchBeginAngles = StageIndicater.transform.eulerAngles;
 		}
 		// Drag only while the rotation is within 90 degrees of the start (the 270 test covers wrap
 		// past 0/360), so one drag turns at most about a quarter.
-		if (UnityEngine.Input.touchCount == 1 && UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Moved && (UnityEngine.Mathf.Abs(tBR.z - StageIndicater.transform.eulerAngles.z) <= 90 || !(UnityEngine.Mathf.Abs(tBR.z - StageIndicater.transform.eulerAngles.z) < 270))) {
+		if (UnityEngine.Input.touchCount == 1 && UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Moved && (UnityEngine.Mathf.Abs(touchBeginAngles.z - StageIndicater.transform.eulerAngles.z) <= 90 || !(UnityEngine.Mathf.Abs(touchBeginAngles.z - StageIndicater.transform.eulerAngles.z) < 270))) {
 			// mousePosition is used while tracking touch; this relies on Unity copying the first
 			// touch to the mouse. Example: 50 px left rotates by +10 degrees.
-			float dragAngle = StageIndicater.transform.eulerAngles.z + (tMP.x - UnityEngine.Input.mousePosition.x) / 5;
+			float dragAngle = StageIndicater.transform.eulerAngles.z + (touchMovePos.x - UnityEngine.Input.mousePosition.x) / 5;
 			UnityEngine.Vector3 dragAngles = StageIndicater.transform.eulerAngles;
 			dragAngles.z = dragAngle;
 			StageIndicater.transform.eulerAngles = dragAngles;
-			tMP = UnityEngine.Input.GetTouch(0).position;
+			touchMovePos = UnityEngine.Input.GetTouch(0).position;
 		}
 		UnityEngine.Vector2 releasePos = UnityEngine.Vector2.zero;
 		if (UnityEngine.Input.touchCount == 1 && UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended) {
@@ -113,16 +113,16 @@ public class Script_TitleController : UnityEngine.MonoBehaviour {
 			snapAngles.z = snapAngle;
 			StageIndicater.transform.eulerAngles = snapAngles;
 			// Flicks that are mainly vertical only log; only horizontal flicks change the stage.
-			if (!(UnityEngine.Mathf.Abs(tBP.y - releasePos.y) <= UnityEngine.Mathf.Abs(tBP.x - releasePos.x))) {
-				if (!(tBP.y - releasePos.y >= flickRange * -1)) UnityEngine.Debug.Log("up flick"); else if (!(tBP.y - releasePos.y <= flickRange)) UnityEngine.Debug.Log("down flick");
-			} else if (!(tBP.x - releasePos.x >= flickRange * -1)) {
+			if (!(UnityEngine.Mathf.Abs(touchBeginPos.y - releasePos.y) <= UnityEngine.Mathf.Abs(touchBeginPos.x - releasePos.x))) {
+				if (!(touchBeginPos.y - releasePos.y >= flickRange * -1)) UnityEngine.Debug.Log("up flick"); else if (!(touchBeginPos.y - releasePos.y <= flickRange)) UnityEngine.Debug.Log("down flick");
+			} else if (!(touchBeginPos.x - releasePos.x >= flickRange * -1)) {
 				UnityEngine.Debug.Log("right flick");
 				StageNumber--;
 				if (StageNumber < 0) StageNumber = StageMax;
 				UnityEngine.PlayerPrefs.SetInt("Selected", StageNumber);
 				StageSelectorFaceChange(StageNumber);
 				audio.PlayOneShot(StageSelectSound, 1f);
-			} else if (!(tBP.x - releasePos.x <= flickRange)) {
+			} else if (!(touchBeginPos.x - releasePos.x <= flickRange)) {
 				UnityEngine.Debug.Log("left flick");
 				StageNumber++;
 				if (StageNumber > StageMax) StageNumber = 0;
