@@ -57,9 +57,9 @@ public class Script_TitleController : UnityEngine.MonoBehaviour {
 		TitleMaterials[2] = (UnityEngine.Material)UnityEngine.Resources.Load("Color/PinkParl", typeof(UnityEngine.Material));
 		TitleMaterials[3] = (UnityEngine.Material)UnityEngine.Resources.Load("Color/Gold", typeof(UnityEngine.Material));
 		int materialIndex;
-		// Title letters change with progress: gold at exactly 20 cleared, pink from 15, green from
-		// 10, white otherwise.
-		if (UnityEngine.PlayerPrefs.GetInt("Cleard") == 20) materialIndex = 3; else if (UnityEngine.PlayerPrefs.GetInt("Cleard") >= 15) materialIndex = 2; else if (UnityEngine.PlayerPrefs.GetInt("Cleard") >= 10) materialIndex = 1; else materialIndex = 0;
+		// Title letters change with progress: gold with all StageMax stages cleared, pink from 15,
+		// green from 10, white otherwise.
+		if (UnityEngine.PlayerPrefs.GetInt("Cleard") == StageMax) materialIndex = 3; else if (UnityEngine.PlayerPrefs.GetInt("Cleard") >= 15) materialIndex = 2; else if (UnityEngine.PlayerPrefs.GetInt("Cleard") >= 10) materialIndex = 1; else materialIndex = 0;
 		UnityEngine.GameObject.Find("K").renderer.material = TitleMaterials[materialIndex];
 		UnityEngine.GameObject.Find("o1").renderer.material = TitleMaterials[materialIndex];
 		UnityEngine.GameObject.Find("O2").renderer.material = TitleMaterials[materialIndex];
